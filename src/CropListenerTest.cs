@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.IO;
+using UnityEngine.UI;
+
+public class CropListenerTest : MonoBehaviour
+{
+
+	/// <summary>
+	/// "no path" marks that no crop is pending; Update compares against it.
+	/// </summary>
+	public static string filePath = "no path";
+	public Image image;
+
+	public void ShowCrop()
+	{
+		AndroidJavaClass activityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+
+		AndroidJavaObject activity = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
+
+
+		AndroidJavaClass cropperClass = new AndroidJavaClass("com.example.cropdev.cropproj.Cropper");
+		AndroidJavaObject cropperobj = cropperClass.CallStatic<AndroidJavaObject>("SharedObject");
+
+		cropperobj.Call("ShowCropper", activity, Application.persistentDataPath, new Croplistener());		
+	}
+
+	void Update()
+	{
+		if (filePath != "no path") {
+			string destpath = "Assets/Resources/" + Path.GetFileName (filePath);	
+			File.Move(filePath,  destpath);
+			// Resources.Load takes the name relative to Resources, without its extension.
+			Sprite mainSprite = Resources.Load (Path.GetFileNameWithoutExtension (filePath), typeof(Sprite)) as Sprite;
+			image.sprite = mainSprite;
+			// Resetting the marker makes each cropped image load only once.
+			filePath = "no path";
+		}
+	}
+
+	void OnGUI()
+	{
+		GUI.Label (new Rect (0, 0, Screen.width,Screen.height), filePath);
+	}
+}
