@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// AgentSetting.Starting switches it off.
+public class EnemyCar : MonoBehaviour {
+}

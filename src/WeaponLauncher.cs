@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WeaponLauncher : MonoBehaviour {
+
+	// Set by TextScript.GotIt once the briefing is closed.
+	public static bool isStart;
+}
