@@ -30,7 +30,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new();
-		internal bool active = true;
 		public string tag;
 		public readonly Transform transform = new Transform();
 
@@ -43,8 +42,8 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new() => Add(new T());
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public bool activeSelf => active;
-		public bool activeInHierarchy => active && (transform.parent?.gameObject.activeInHierarchy ?? true);
+		public bool activeSelf { get; private set; } = true;
+		public bool activeInHierarchy => activeSelf && (transform.parent?.gameObject.activeInHierarchy ?? true);
 		public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
 
 		internal T Add<T>(T c) where T : Component
@@ -59,7 +58,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			bool was = activeInHierarchy;
-			active = value;
+			activeSelf = value;
 			if (!was && activeInHierarchy)
 				foreach (var c in transform.GetComponentsInChildren<Component>())
 					Engine.Send(c, "OnEnable");
@@ -275,8 +274,9 @@ namespace UnityEngine
 
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
-			Engine.loads.Add(new AsyncOperation { scene = name });
-			return Engine.loads.Last();
+			var load = new AsyncOperation { scene = name };
+			Engine.loads.Add(load);
+			return load;
 		}
 	}
 
