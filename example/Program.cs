@@ -12,7 +12,6 @@ using UnityStandardAssets.Utility;
 
 Cropper.picture = args.Length > 1 ? Path.GetFullPath(args[1]) : null;
 Directory.SetCurrentDirectory(Application.persistentDataPath);
-Directory.CreateDirectory("Assets/Resources");
 Engine.build = Scenes.Build;
 Engine.Load(args.Length > 0 ? args[0] : "MainMenu");
 Engine.Step();
@@ -81,7 +80,7 @@ public static class Scenes
 		} else if (scene == "CropListenerTest") {
 			var test = Make("Canvas").AddComponent<CropListenerTest>();
 			test.image = Make("Image").AddComponent<Image>();
-			show = () => $"label {GUI.label}, image {test.image.sprite?.name ?? "empty"}";
+			show = () => $"label {GUI.label}, image {test.image.sprite?.texture.data.Length ?? 0} bytes";
 		}
 	}
 

@@ -27,10 +27,9 @@ public class CropListenerTest : MonoBehaviour
 	void Update()
 	{
 		if (filePath != "no path") {
-			string destpath = "Assets/Resources/" + Path.GetFileName (filePath);	
-			File.Move(filePath,  destpath);
-			// Resources.Load takes the name relative to Resources, without its extension.
-			Sprite mainSprite = Resources.Load (Path.GetFileNameWithoutExtension (filePath), typeof(Sprite)) as Sprite;
+			Texture2D texture = new Texture2D (2, 2);
+			texture.LoadImage (File.ReadAllBytes (filePath));
+			Sprite mainSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 			image.sprite = mainSprite;
 			// Resetting the marker makes each cropped image load only once.
 			filePath = "no path";

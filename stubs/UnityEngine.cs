@@ -225,10 +225,20 @@ namespace UnityEngine
 	public enum KeyCode { None, Escape }
 	public static class Input { public static bool GetKeyDown(KeyCode key) => Engine.pressed == key; }
 	public static class AudioListener { public static float volume = 1; }
-	public class Sprite : Object { }
+	public record struct Vector2(float x, float y);
+	public class Sprite : Object { public Texture2D texture; public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture }; }
 	public class ParticleSystem : Component { public bool isPlaying; public void Play() => isPlaying = true; }
 	public class SerializeField : Attribute { }
 	public class ExecuteInEditMode : Attribute { }
+
+	// It keeps the encoded picture; decoding it is a renderer's.
+	public class Texture2D : Object
+	{
+		public int width, height;
+		public byte[] data;
+		public Texture2D(int width, int height) => (this.width, this.height) = (width, height);
+		public bool LoadImage(byte[] data) => (this.data = data).Length > 0;
+	}
 
 	public static class Gizmos
 	{
@@ -241,12 +251,6 @@ namespace UnityEngine
 	{
 		public static string label;
 		public static void Label(Rect position, string text) => label = text;
-	}
-
-	public static class Resources
-	{
-		public static Object Load(string path, Type systemTypeInstance) =>
-			Directory.GetFiles("Assets/Resources", path + ".*").Select(file => new Sprite { name = file }).FirstOrDefault();
 	}
 
 	public static class PlayerPrefs

@@ -184,9 +184,8 @@ public class JobTests
 	}
 
 	[Fact]
-	public void CropIsMovedIntoResourcesAndShownOnTheImageOnce()
+	public void CropIsShownOnTheImageOnce()
 	{
-		Directory.CreateDirectory("Assets/Resources");
 		File.WriteAllText("photo.png", "picture");
 		com.example.cropdev.cropproj.Cropper.picture = "photo.png";
 		var test = Load<CropListenerTest>("CropListenerTest");
@@ -195,7 +194,7 @@ public class JobTests
 		Engine.Send(test, "OnGUI");
 		Assert.Equal(crop, GUI.label);
 		Engine.Step();
-		Assert.Equal("Assets/Resources/" + Path.GetFileName(crop), test.image.sprite.name);
+		Assert.Equal(File.ReadAllBytes(crop), test.image.sprite.texture.data);
 		Assert.Equal("no path", CropListenerTest.filePath);
 	}
 }
