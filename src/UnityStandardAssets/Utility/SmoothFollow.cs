@@ -48,13 +48,9 @@ namespace UnityStandardAssets.Utility
 		{
 			if (!target) {
 
-				if (!target) {
+				if (GameObject.FindWithTag ("target1") != null)
 
-					if (GameObject.FindWithTag ("target1") != null)
-
-						target = GameObject.FindWithTag ("target1").transform;
-
-				}
+					target = GameObject.FindWithTag ("target1").transform;
 
 				// Without a target the camera backs away at speed units per second until
 				// reverseDistance is spent: 50 at 4 takes 12.5 s.
