@@ -29,8 +29,7 @@ public class CropListenerTest : MonoBehaviour
 		if (filePath != "no path") {
 			Texture2D texture = new Texture2D (2, 2);
 			texture.LoadImage (File.ReadAllBytes (filePath));
-			Sprite mainSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
-			image.sprite = mainSprite;
+			image.sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 			// Resetting the marker makes each cropped image load only once.
 			filePath = "no path";
 		}
